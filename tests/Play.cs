@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using UnityEngine;
@@ -10,6 +12,7 @@ public static class Play
 {
 	public static readonly string serverPrefix;
 	public static readonly HighScoreServer server;
+	public static StringWriter log;
 
 	static Play()
 	{
@@ -24,9 +27,11 @@ public static class Play
 	public static void Load(int level, params string[] prefs)
 	{
 		Levels.serverPrefix = serverPrefix;
+		log = new StringWriter();
+		Console.SetOut(log);
 		PlayerPrefs.DeleteAll();
-		for (int i = 0; i < prefs.Length; i += 2)
-			PlayerPrefs.SetString(prefs[i], prefs[i + 1]);
+		foreach (var pref in prefs)
+			Do("pref " + pref);
 		Time.time = 0;
 		Time.timeScale = 1;
 		Time.fixedDeltaTime = 0.02f;
@@ -41,9 +46,16 @@ public static class Play
 	{
 		string answer = null;
 		foreach (var command in commands)
+		{
 			answer = Commands.Run(command);
+			if (!command.StartsWith("show") && !command.StartsWith("get"))
+				Assert.Null(answer);
+		}
 		return answer;
 	}
+
+	public static void ClearStage() =>
+		Do("wait 3.1", "hit Ball Block1", "hit Ball Block2", "hit Ball Block2", "hit Ball Block3", "wait 9");
 
 	public static GameObject Obj(string name) => Commands.Find(name);
 
