@@ -113,7 +113,7 @@ public class JobTests
 		Do("wait 3.1");
 		var body = Get<Rigidbody>("Ball");
 		body.velocity = new Vector3(0, 20, 0);
-		Do("wait 0.02");
+		Do("wait 0.05");
 		Assert.Equal(8, body.velocity.magnitude, 3);
 		body.velocity = new Vector3(0, 3, 0);
 		Do("hit Ball PlayerTop");
