@@ -79,7 +79,7 @@ public static class Commands
 			case "hit":
 			case "enter":
 			case "exit":
-				return Contact(words[1]) ?? Contact(words[2]) ?? Touch(words[0], Find(words[1]), Find(words[2]));
+				return Contact(words[1]) ?? Contact(words[2]) ?? MakeContact(words[0], Find(words[1]), Find(words[2]));
 			default:
 				return "unknown command: " + words[0];
 		}
@@ -98,7 +98,7 @@ public static class Commands
 	static bool Touching(GameObject a, GameObject b) =>
 		a.activeInHierarchy && b.activeInHierarchy && a.GetComponent<Collider>().enabled && b.GetComponent<Collider>().enabled;
 
-	static string Touch(string how, GameObject a, GameObject b)
+	static string MakeContact(string how, GameObject a, GameObject b)
 	{
 		if (how == "hit")
 		{

@@ -12,11 +12,11 @@ public class HighScoreManager : MonoBehaviour
 
 	public IEnumerator PostScores(string name, int score)
 	{
-		WWW hs_post = new WWW(addScoreURL + "name=" + WWW.EscapeURL(name) + "&score=" + score);
-		yield return hs_post;
+		WWW scorePost = new WWW(addScoreURL + "name=" + WWW.EscapeURL(name) + "&score=" + score);
+		yield return scorePost;
 
-		if (hs_post.error != null) {
-			Debug.Log("There was an error posting the high score: " + hs_post.error);
+		if (scorePost.error != null) {
+			Debug.Log("There was an error posting the high score: " + scorePost.error);
 		}
 	}
 }

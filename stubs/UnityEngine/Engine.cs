@@ -129,8 +129,8 @@ namespace UnityEngine
 		// Calls a message by name, whatever its access, with the value where it takes one.
 		internal static object Call(Component component, string methodName, object value = null)
 		{
-			var method = component.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			if (method == null || !(component is MonoBehaviour))
+			var method = component is MonoBehaviour ? component.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
+			if (method == null)
 				return null;
 			try
 			{
