@@ -227,9 +227,10 @@ public static class Levels
 		var boss2 = Obj("Boss2", tag: "Boss").At(1, 3, 0.8f, 0.8f).Box();
 		ball.BossOnStage = true;
 		ball.Boss = boss1;
-		Boss(boss1, 10, ball, Label("BossHealthLabel1"), boss2).rotateBoss = true;
-		boss1.GetComponent<BossBox1>().RotateLeft = true;
-		boss1.GetComponent<BossBox1>().degreesPerSecond = 45;
+		var rotatingBoss = Boss(boss1, 10, ball, Label("BossHealthLabel1"), boss2);
+		rotatingBoss.rotateBoss = true;
+		rotatingBoss.RotateLeft = true;
+		rotatingBoss.degreesPerSecond = 45;
 		Boss(boss2, 5, ball, Label("BossHealthLabel2"), boss1);
 
 		var doorTrap = Obj("DoorTrap");
