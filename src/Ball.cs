@@ -255,7 +255,10 @@ public class Ball : MonoBehaviour
                 if (myBall != null){
                     myBall.GetComponent<Ball>().checkBall = false;
                 }
-                StartCoroutine("SlowMotionMulti");
+                else
+                {
+                    StartCoroutine("SlowMotionMulti");
+                }
             }
         }
     }
@@ -332,7 +335,7 @@ public class Ball : MonoBehaviour
                     GetComponent<Rigidbody>().AddRelativeForce(new Vector3(differencePosition * englishEffect * englishEdgesMultiplier,
                         ballEnglish.y + paddleForceUp, 0F));
                 }
-                else if (parts < 5.2 && parts > 0)
+                else if (parts <= 5.5 && parts > 0)
                 { 
                 GetComponent<Rigidbody>().AddRelativeForce(new Vector3(differencePosition * englishEffect,
                     ballEnglish.y + paddleForceUp, 0F));
@@ -346,7 +349,7 @@ public class Ball : MonoBehaviour
                     GetComponent<Rigidbody>().AddRelativeForce(new Vector3(differencePosition * englishEffect * englishEdgesMultiplier,
                        ballEnglish.y + paddleForceUp, 0F));
                 }
-                else if (parts < 0 && parts > -5.2)
+                else if (parts < 0 && parts >= -5.5)
                 {
                     GetComponent<Rigidbody>().AddRelativeForce(new Vector3(differencePosition * englishEffect,
                          ballEnglish.y + paddleForceUp, 0F));

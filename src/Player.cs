@@ -56,14 +56,15 @@ public class Player : MonoBehaviour
 	
 	void Update()
 	{
-		// Pause slows time to 0.0002 rather than 0 and scales fixedDeltaTime by the same factor
-		// (0.01 becomes 0.000002), keeping physics steps per real second the same. The else-if
-		// stops one key release from pausing and resuming in the same frame.
+		// Pause slows time to 0.0002 rather than 0 and sets fixedDeltaTime to 0.01 scaled by the
+		// same factor (0.000002), keeping physics steps per real second the same; with both
+		// paddles pausing in one frame it is still scaled once. The else-if stops one key release
+		// from pausing and resuming in the same frame.
 		if(Input.GetKeyUp(KeyCode.Escape) && !isPause && !ball.gameDone)
 		{
 			isPause = true;
 			Time.timeScale = 0.0002f;
-			Time.fixedDeltaTime *= Time.timeScale;
+			Time.fixedDeltaTime = 0.01F * Time.timeScale;
 			PauseMenuPanel.SetActive(true);
 		}
 		else if(Input.GetKeyUp(KeyCode.Escape) && isPause && !ball.gameDone)
@@ -117,13 +118,15 @@ public class Player : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Losing focus pauses like Escape does, but regaining focus does not resume.
+	/// Losing focus pauses both paddles like Escape does, but regaining focus does not resume.
 	/// </summary>
 	void OnApplicationFocus( bool focus )
 	{
 		if(!focus && !isPause && !ball.gameDone)
 		{
 			isPause = true;
+			if(ball.myPlayerTop)
+				ball.myPlayerTop.GetComponent<Player2>().isPause = true;
 			Time.timeScale = 0.0002f;
 			Time.fixedDeltaTime *= Time.timeScale;
 			PauseMenuPanel.SetActive(true);

@@ -38,13 +38,13 @@ public class Player2 : MonoBehaviour
 	
 	void Update()
 	{
-		// Same pause scheme as Player: timeScale 0.0002 with fixedDeltaTime scaled by it, and 0.01
-		// restored on resume.
+		// Same pause scheme as Player: timeScale 0.0002 with fixedDeltaTime set to 0.01 scaled by
+		// it, so the two paddles pausing together scale it once, and 0.01 restored on resume.
 		if(Input.GetKeyUp(KeyCode.Escape) && !isPause && !ball.gameDone)
 		{
 			isPause = true;
 			Time.timeScale = 0.0002f;
-			Time.fixedDeltaTime *= Time.timeScale;
+			Time.fixedDeltaTime = 0.01F * Time.timeScale;
 			PauseMenuPanel.SetActive(true);
 		}
 		else if(Input.GetKeyUp(KeyCode.Escape) && isPause && !ball.gameDone)

@@ -108,9 +108,8 @@ public class ScoreManagement : MonoBehaviour
 
 	/// <summary>
 	/// Counts balls including the one in play: 3 or more with multi ball gives 3 stars; 3 or more
-	/// without it, or 2 with it, gives 2; 2 or 1 without it gives 1. The last branch matches only
-	/// livesLeft -1 with multi ball. One ball with multi ball matches no branch and keeps the
-	/// previous stars.
+	/// without it, or 2 with it, gives 2; 2 without it, or 1 with it, gives 1; 1 without it, or
+	/// livesLeft -1 with multi ball, gives none.
 	/// </summary>
 	public void CalculateStageRating()
 	{
@@ -124,7 +123,7 @@ public class ScoreManagement : MonoBehaviour
 			stars = "* *";
 			Debug.Log("Award 2 stars");
 		}
-		else if( ((mainBall.livesLeft + 1) == 2 && multiballMultiplier == 1 ) || ((mainBall.livesLeft + 1) == 1 && multiballMultiplier == 1 ) )
+		else if( ((mainBall.livesLeft + 1) == 2 && multiballMultiplier == 1 ) || ((mainBall.livesLeft + 1) == 1 && multiballMultiplier == 2 ) )
 		{
 			stars = "*";
 			Debug.Log("Award 1 stars");

@@ -205,6 +205,13 @@ public class JobTests
 		Assert.EndsWith("FinalScore: " + score.finalScore + "\n* *", Text("GameStatsLabel"));
 		Assert.True(Obj("BackButton").activeSelf);
 		Assert.True(Obj("NextButton").activeSelf);
+		Load(1);
+		Do("wait 3.1", "hit Ball CreateMultiball", "wait 0.1");
+		Do("hit Ball Block1", "hit Ball Block2", "hit Ball Block2", "hit Ball Block3", "wait 0.1");
+		Assert.Equal(0.002f, Time.fixedDeltaTime, 6);
+		Do("wait 9");
+		Assert.Single(log.ToString().Split('\n'), line => line.StartsWith("Award"));
+		Assert.EndsWith("\n* * *", Text("GameStatsLabel"));
 	}
 
 	[Fact]
@@ -243,6 +250,13 @@ public class JobTests
 		Do("click Continue");
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(Get<Player>("Player").isPause);
+		Assert.False(Obj("PauseMenuPanel").activeSelf);
+		Load(2);
+		Do("key Escape", "wait 0.1");
+		Assert.Equal(0.000002f, Time.fixedDeltaTime, 9);
+		Do("key Escape", "wait 0.1", "focus false", "key Escape", "wait 0.1");
+		Assert.Equal(1, Time.timeScale);
+		Assert.False(Get<Player2>("PlayerTop").isPause);
 		Assert.False(Obj("PauseMenuPanel").activeSelf);
 	}
 

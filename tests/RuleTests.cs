@@ -24,10 +24,10 @@ public class RuleTests
 		Assert.Equal("* * * 5280", Rate(2, true));
 		Assert.Equal("* * 2640", Rate(2, false));
 		Assert.Equal("* * 3520", Rate(1, true));
-		Assert.Equal("* 1760", Rate(1, false));
-		Assert.Equal("* 880", Rate(0, false));
 		Assert.Equal("* 1760", Rate(0, true));
-		Assert.Equal("* 1760", Rate(-1, false));
+		Assert.Equal("* 1760", Rate(1, false));
+		Assert.Equal(" -  880", Rate(0, false));
+		Assert.Equal(" -  880", Rate(-1, false));
 		ball.livesLeft = 1;
 		score.CalculateFinalScoreMulti();
 		Assert.Equal(3520, score.finalScore);
@@ -157,7 +157,7 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void PaddleHitSpinsByTheOffsetWithStrongerEdgesAndADeadBand()
+	public void PaddleHitSpinsByTheOffsetWithStrongerEdges()
 	{
 		Load(1);
 		Do("wait 3.1");
@@ -172,7 +172,7 @@ public class RuleTests
 		Assert.Equal(0.28f, Spin("0.7"), 3);
 		Assert.Equal(-0.28f, Spin("-0.7"), 3);
 		Assert.Equal(0.06f, Spin("0.3"), 3);
-		Assert.Equal(0, Spin("0.53"), 3);
+		Assert.Equal(0.106f, Spin("0.53"), 3);
 	}
 
 	[Fact]
